@@ -8,10 +8,14 @@ public class LevelSelection : MonoBehaviour {
 	private int w;
 	private int h;
 	/// <summary>
-	/// Static so the choice survives the scene load; the game overlay reads
-	/// MainMenuHandler.levelSelected instead, not this field.
+	/// Static so the choice survives the scene load; it is MainMenuHandler.levelSelected, which the
+	/// level scene builds and judges.
 	/// </summary>
-	public static int levelSelected = 1;
+	public static int levelSelected { get { return MainMenuHandler.levelSelected; } set { MainMenuHandler.levelSelected = value; } }
+	/// <summary>
+	/// Set by MainMenuScript2's Play; the grid is drawn only while it is set.
+	/// </summary>
+	public static bool showLevelScene;
 	private GUIStyle Dialog;
 
 	// Use this for initialization
@@ -27,7 +31,9 @@ public class LevelSelection : MonoBehaviour {
 	}
 	
 	void OnGUI(){
-	
+		if(!showLevelScene){
+			return;
+		}
 		
 		GUI.Box(new Rect(0, 0, w, h),string.Empty);   
 		

@@ -180,7 +180,7 @@ public class MainMenuScript2 : MonoBehaviour {
 	{	
 		//implementing back button
 		if (Input.GetKeyDown (KeyCode.Escape)) {
-			if(!showStore && !showUpgrades && !showOptions && !LevelScene.showLevelScene){
+			if(!showStore && !showUpgrades && !showOptions && !LevelSelection.showLevelScene){
 				count=1;
 				ExitDialog=true;
 				// Range(0,10) gives 0..9, so each promoted game is picked five times in ten.
@@ -214,7 +214,7 @@ public class MainMenuScript2 : MonoBehaviour {
 	{
 
 		// Nothing is drawn here once a level is showing.
-		if(LevelScene.showLevelScene){
+		if(LevelSelection.showLevelScene){
 			return;
 		}
 		
@@ -307,11 +307,11 @@ public class MainMenuScript2 : MonoBehaviour {
 		if(GUI.Button(new Rect (0.01f * w1, 0.2f * h1,w1 * 0.285f,0.6f * h1),string.Empty,PlayBtnStyle))
 		{
 			audio.PlayOneShot(clickSound);
-			// The loading flag and LevelScene.showLevelScene are set together. After this, OnGUI
+			// The loading flag and LevelSelection.showLevelScene are set together. After this, OnGUI
 			// returns at its top, so the loading screen is only drawn for the rest of this OnGUI
 			// pass.
 			isLoading = true;
-			LevelScene.showLevelScene=true;
+			LevelSelection.showLevelScene=true;
 			GameManager.resetData();
 			
 		}
