@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Health of the player, the enemies, the dinosaurs and destroyable objects. At 0 an enemy counts as
-/// a kill (big dinosaurs apart) and anything but the player is destroyed.
+/// a kill (big dinosaurs apart) and anything but the player is destroyed at the end of the frame.
 /// </summary>
 public class Health : MonoBehaviour {
 	public float CurrentHealth = 100;
@@ -25,7 +25,16 @@ public class Health : MonoBehaviour {
 			}
 			Status.targetsKilled++;
 		}
-		if(tag != TagsManager.Player){
+	}
+
+	/// <summary>
+	/// The dead go after this frame's shots, whose decals ImpactManager parents to them after the
+	/// damage: the decals go back to their pools, and the object leaves the physics and the scene.
+	/// </summary>
+	void LateUpdate () {
+		if(Dead && tag != TagsManager.Player){
+			BulletDecal.Release(gameObject);
+			gameObject.SetActive(false);
 			Destroy(gameObject);
 		}
 	}

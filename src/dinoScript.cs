@@ -53,6 +53,7 @@ public class dinoScript : MonoBehaviour {
 			reachedEnd=true;
 			print("" + GUIGameScene.destroyedDinos);
 			GUIGameScene.destroyedDinos++;
+			BulletDecal.Release(Raptor.gameObject);
 			Destroy(Raptor.gameObject);
 		}
 	}

@@ -74,6 +74,13 @@ namespace UnityEngine {
 			foreach (Component c in components) if (c.GetType().Name == type && !c.destroyed) return c;
 			return null;
 		}
+		// This object's and its active children's, depth first.
+		public T[] GetComponentsInChildren<T> () where T : Component {
+			List<T> found = new List<T>();
+			foreach (Component c in components) if (c is T && !c.destroyed) found.Add((T)c);
+			foreach (Transform t in transform.children) if (t.gameObject.activeSelf) found.AddRange(t.gameObject.GetComponentsInChildren<T>());
+			return found.ToArray();
+		}
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
@@ -114,6 +121,7 @@ namespace UnityEngine {
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T> () where T : Component { return go.GetComponent<T>(); }
 		public Component GetComponent (string type) { return go.GetComponent(type); }
+		public T[] GetComponentsInChildren<T> () where T : Component { return go.GetComponentsInChildren<T>(); }
 		public Animation animation { get { return go.animation; } }
 		public AudioSource audio { get { return go.audio; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }

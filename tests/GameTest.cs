@@ -32,7 +32,7 @@ public abstract class GameTest : IDisposable {
 	}
 
 	public void Dispose () {
-		Assert.DoesNotContain(Log, line => line.StartsWith("Error"));
+		Assert.Null(Log.FirstOrDefault(line => line.StartsWith("Error")));
 	}
 
 	protected static void Load (string scene) {
