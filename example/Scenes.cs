@@ -100,11 +100,11 @@ public static class Scenes {
 		}
 		logicType.GetField("EnemyInstPnt").SetValue(logic, points);
 		Player(kit);
-		// two enemies of the scene itself, behind the player's start and looking away, guarded by
-		// a turret that wakes when the player comes to its activator
-		Enemy(kit, Obj("Enemy", null, -6, 0, -20)).transform.rotation = Quaternion.Euler(0, 180, 0);
-		Enemy(kit, Obj("Enemy", null, -3, 0, -13)).transform.rotation = Quaternion.Euler(0, 180, 0);
-		GameObject turretGO = Obj("Turret", null, -6, 0, -6);
+		// two enemies of the scene itself, behind the player's start, looking away and out of the
+		// waves' line of fire, guarded by a turret that wakes when the player comes to its activator
+		Enemy(kit, Obj("Enemy", null, -14, 0, -20)).transform.rotation = Quaternion.Euler(0, 180, 0);
+		Enemy(kit, Obj("Enemy", null, -10, 0, -13)).transform.rotation = Quaternion.Euler(0, 180, 0);
+		GameObject turretGO = Obj("Turret", null, -11, 0, -6);
 		GameObject tower = Obj("Tower", turretGO, 0, 1, 0);
 		Gun(kit, tower, "LeftCannon", new Vector3(-0.5f, 0, 0.5f), WeaponModes.Rifle, true);
 		Gun(kit, tower, "RightCannon", new Vector3(0.5f, 0, 0.5f), WeaponModes.Rifle, true);

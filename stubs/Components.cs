@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's built-in components and assets, as plain state: nothing is drawn
 // or heard. Animation remembers the clip playing, AudioSource the last clip it played, ParticleSystem
-// whether it was played, LineRenderer its points.
+// whether it is playing, LineRenderer its points.
 using System;
 using System.Collections.Generic;
 
@@ -49,8 +49,11 @@ namespace UnityEngine {
 	}
 
 	public class ParticleSystem : Component {
-		public bool isPlaying;
-		public void Play () { isPlaying = true; }
+		public float duration = 1;
+		double stopAt = -1;
+		// Plays for its duration, in scaled time.
+		public bool isPlaying { get { return Engine.time < stopAt; } }
+		public void Play () { stopAt = Engine.time + duration; }
 	}
 
 	public class Texture : Object {}

@@ -143,18 +143,21 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void ImpactDamagesCountsKillsAndMarksTheSurface () {
-		PlayLevel(1);
-		GameObject dino = Enemies[0];
+		PlayLevel(6);
+		GameObject dino = Enemies[2], bigDino = Enemies[3];
 		Aim(dino.transform.position);
 		FireOnce();
 		Assert.Equal(100 - 3.2f * 915 / 100, dino.GetComponent<Health>().CurrentHealth, 2);
 		Status.targetsKilled = 0;
 		ShootDown(dino);
 		Assert.Equal(1, GUIGameScene.killCount);
-		Assert.Equal(1, Status.targetsKilled);
+		ShootDown(bigDino);
+		Assert.Equal(1, GUIGameScene.killCount);
+		Assert.Equal(1, GUIGameScene.BigDinoKillCount);
+		Assert.Equal(2, Status.targetsKilled);
 
-		MainMenuHandler.levelSelected = 6;
-		Load("GameSceneDinosours");
+		Hold("Mouse X", -Player.transform.rotation.eulerAngles.y / 12);
+		Engine.Wait(1);
 		GameObject wall = new GameObject("Wall");
 		Collider collider = wall.AddComponent<Collider>();
 		collider.radius = 1;

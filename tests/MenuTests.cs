@@ -67,6 +67,7 @@ public class MenuTests : GameTest {
 		Click("btnNo");
 		Assert.False(Shows("quitDialog"));
 
+		Assert.False(Shows("Level3"));
 		GUIGameScene.killCount = 3;
 		Click("btnPlay");
 		Assert.Equal(0, GUIGameScene.killCount);
