@@ -29,6 +29,8 @@ public class CombatTests : GameTest {
 		Assert.True(Screen.lockCursor);
 		Engine.Key(KeyCode.K);
 		Assert.True(Screen.showCursor);
+		Engine.Key(KeyCode.I);
+		Assert.True(Shows("Use 'WSAD' - Movement"));
 
 		Weapon rifle = Find<Weapon>(Rifle);
 		Engine.Key(KeyCode.X);

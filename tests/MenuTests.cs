@@ -45,6 +45,11 @@ public class MenuTests : GameTest {
 	public void SecondMenuStoreExitDialogAndLevelGrid () {
 		PlayerPrefs.SetInt("SCORE", 100);
 		Load("MainMenu2");
+		Click("btnSound");
+		Assert.True(AudioListener.pause);
+		Assert.True(Shows("btnSoundPressed"));
+		Click("btnMore");
+		Assert.Contains(Log, line => line.StartsWith("OpenURL") && line.Contains("developer"));
 		Click("btnStore");
 		Click("btnEquip", 0);
 		Assert.Equal(0, PlayerPrefs.GetInt("GUN", -1));
