@@ -31,6 +31,7 @@ public class LevelSelection : MonoBehaviour {
 	}
 	
 	void OnGUI(){
+	
 		if(!showLevelScene){
 			return;
 		}
