@@ -240,7 +240,9 @@ public static class Scenes {
 		weapon.EmptySFX = kit.empty;
 		weapon.ReloadSFX = kit.reload;
 		weapon.MyShellGO = kit.shell;
-		weapon.MyBulletGO = mode == WeaponModes.Crossbow ? kit.arrow : mode == WeaponModes.GranadeLauncher ? kit.grenade : kit.rocket;
+		if (mode == WeaponModes.Crossbow) weapon.MyBulletGO = kit.arrow;
+		if (mode == WeaponModes.GranadeLauncher) weapon.MyBulletGO = kit.grenade;
+		if (mode == WeaponModes.RocketLauncher) weapon.MyBulletGO = kit.rocket;
 		if (mode == WeaponModes.Rifle || mode == WeaponModes.Shotgun) {
 			ImpactManager impact = gun.AddComponent<ImpactManager>();
 			impact.DecalGO = kit.decal;
