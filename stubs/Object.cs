@@ -39,7 +39,6 @@ namespace UnityEngine {
 			Attach(transform);
 			Engine.objects.Add(this);
 		}
-		public GameObject () : this("New Game Object") {}
 
 		public bool activeInHierarchy {
 			get { return activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); }
@@ -121,7 +120,6 @@ namespace UnityEngine {
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T> () where T : Component { return go.GetComponent<T>(); }
 		public Component GetComponent (string type) { return go.GetComponent(type); }
-		public T[] GetComponentsInChildren<T> () where T : Component { return go.GetComponentsInChildren<T>(); }
 		public Animation animation { get { return go.animation; } }
 		public AudioSource audio { get { return go.audio; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }

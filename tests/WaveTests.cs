@@ -88,7 +88,8 @@ public class WaveTests : GameTest {
 		// the rifle hurts only the enemies it gathered at its start; the shotgun, drawn now, gathers
 		// the two that came back
 		GameObject[] respawned = Live();
-		Assert.Equal(new[] { "EnemyInstPnt1", "EnemyInstPnt2" }, respawned.Select(e => GameObject.Find("EnemyInstPnt1").transform.position == e.transform.position ? "EnemyInstPnt1" : "EnemyInstPnt2"));
+		Assert.Equal(2, respawned.Length);
+		for (int i = 0; i < 2; i++) Assert.Equal(GameObject.Find("EnemyInstPnt" + (i + 1)).transform.position, respawned[i].transform.position);
 		Switch(1);
 		foreach (GameObject enemy in respawned) ShootDown(enemy);
 		Engine.Frame();
