@@ -24,6 +24,9 @@ public static class Program {
 		return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 	}
 
+	// " NAME" for a texture, nothing for none
+	static string Name (Texture texture) { return texture ? " " + texture.name : ""; }
+
 	static bool Run (string[] words) {
 		float a, b;
 		KeyCode key;
@@ -55,10 +58,20 @@ public static class Program {
 			Engine.SetButton(words[1], words[2] == "1");
 			return true;
 		case "gui":
+			// what the engine draws itself (the skybox, GUITexture and GUIText), then the OnGUI pass
+			if (RenderSettings.skybox) Console.WriteLine("Skybox " + RenderSettings.skybox.name);
+			foreach (GameObject go in Engine.Live()) {
+				GUITexture texture = go.GetComponent<GUITexture>();
+				if (texture && texture.enabled) Console.WriteLine("GUITexture (" + texture.pixelInset + ")" + Name(texture.texture));
+				GUIText text = go.GetComponent<GUIText>();
+				if (text && text.enabled) Console.WriteLine("GUIText (" + text.pixelOffset.x.ToString("0") + "," + text.pixelOffset.y.ToString("0") + ") \"" + text.text + "\"");
+			}
 			foreach (GUIControl control in Engine.Gui) Console.WriteLine(control);
 			return true;
 		case "objects":
-			foreach (GameObject go in Engine.Live()) Console.WriteLine(Engine.PathOf(go) + " [" + go.tag + "] " + go.transform.position);
+			foreach (GameObject go in Engine.Live()) {
+				Console.WriteLine(Engine.PathOf(go) + " [" + go.tag + "] " + go.transform.position + (go.renderer ? Name(go.renderer.material.mainTexture) : ""));
+			}
 			return true;
 		}
 		return false;

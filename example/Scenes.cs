@@ -114,6 +114,13 @@ public static class Scenes {
 		turret.RightCannonNameGO = "RightCannon";
 		turret.enabled = false;
 		Obj("TurretActivator", null, 0, 0, -4).AddComponent<TurretActivator>().MyTurret = turretGO;
+		// a row of surfaces on the player's right, at the muzzle's height, one for each kind that
+		// ImpactManager tells apart, out of the waves', the guards' and the turret's line of fire
+		string[] surfaces = { "Concrete", "Wood", "Metal", "Ground", "Rock", "Barrel", "Crate" };
+		string[] tags = { TagsManager.matConcrete, TagsManager.matWood, TagsManager.matMetal, TagsManager.matGround, "Untagged", TagsManager.PhysicsObject, TagsManager.DestroyableObject };
+		for (int i = 0; i < 7; i++) Sphere(Obj(surfaces[i], null, 8, 0.5f, i * 3 - 9, tags[i]), 1);
+		GameObject.Find("Barrel").AddComponent<Rigidbody>();
+		GameObject.Find("Crate").AddComponent<Health>();
 	}
 
 	// ---- parts ----
@@ -204,6 +211,7 @@ public static class Scenes {
 		player.AddComponent<CharacterController>();
 		player.AddComponent<Health>();
 		player.AddComponent<PlayerController>();
+		player.AddComponent<FPSInputController>();
 		Obj("Main Camera", player, 0, 1.6f, 0, TagsManager.MainCamera).AddComponent<PlayerCamera>();
 		Vector3 hand = new Vector3(0.3f, 0.5f, 0.5f);
 		Weapon rifle = Gun(kit, player, "AutoRifle", hand, WeaponModes.Rifle, false);
@@ -217,7 +225,7 @@ public static class Scenes {
 		Gun(kit, player, "RocketLauncher", hand, WeaponModes.RocketLauncher, false);
 		Obj("LEVELCache", null, 0, -10, 0, TagsManager.LEVELCache);
 		GameObject hud = Obj("HUD", null, 0.5f, 0.5f, 0);
-		Obj("crossaimgo", hud, 0, 0, 0).AddComponent<GUITexture>();
+		Obj("crossaimgo", hud, 0, 0, 0).AddComponent<GUITexture>().texture = Resources.Load("crossaim") as Texture2D;
 		foreach (string text in new[] { "AProj", "ADev", "CAmmo", "CHealth" }) Obj(text, hud, 0, 0, 0).AddComponent<GUIText>();
 		hud.AddComponent<SimpleGUI>();
 		return player;

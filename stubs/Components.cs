@@ -81,6 +81,7 @@ namespace UnityEngine {
 	}
 
 	public class GUITexture : Behaviour {
+		public Texture texture;
 		public Rect pixelInset;
 	}
 

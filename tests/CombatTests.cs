@@ -150,6 +150,7 @@ public class CombatTests : GameTest {
 		Aim(dino.transform.position);
 		FireOnce();
 		Assert.Equal(100 - 3.2f * 915 / 100, dino.GetComponent<Health>().CurrentHealth, 2);
+		Marked(dino, dino.transform.position, "body", 5);
 		Status.targetsKilled = 0;
 		ShootDown(dino);
 		Assert.Equal(1, GUIGameScene.killCount);
@@ -158,32 +159,6 @@ public class CombatTests : GameTest {
 		Assert.Equal(1, GUIGameScene.BigDinoKillCount);
 		Assert.Equal(2, Status.targetsKilled);
 
-		Hold("Mouse X", -Player.transform.rotation.eulerAngles.y / 12);
-		Engine.Wait(1);
-		GameObject wall = new GameObject("Wall");
-		Collider collider = wall.AddComponent<Collider>();
-		collider.radius = 1;
-		wall.transform.position = new Vector3(0.3f, 0.5f, 10);
-		string[] tags = { "matConcrete", "matWood", "DestroyableObject", "matMetal", "matGround", "Enemy", "Player", "Untagged" };
-		string[] textures = { "concrete", "wood", "wood", "metal", "ground", "body", "body", "default" };
-		int[] effects = { 1, 2, 2, 3, 4, 5, 5, 0 };
-		for (int i = 0; i < tags.Length; i++) {
-			wall.tag = tags[i];
-			FireOnce();
-			Engine.Wait(0.1f);
-			GameObject decal = Live("Decal(Clone)").Single(d => d.transform.parent == wall.transform);
-			Assert.Equal("decal_" + textures[i], decal.GetComponent<Renderer>().material.mainTexture.name);
-			BulletDecal script = decal.GetComponent<BulletDecal>();
-			ParticleSystem[] played = { script.prtDefaultClone, script.prtConcreteClone, script.prtWoodClone, script.prtMetalClone, script.prtGroundClone, script.prtBodyClone };
-			Assert.Equal(new[] { effects[i] }, Enumerable.Range(0, 6).Where(e => played[e].isPlaying));
-			Assert.Equal(9, played[effects[i]].transform.position.z, 0);
-			decal.transform.parent = null;
-		}
-		Rigidbody body = wall.AddComponent<Rigidbody>();
-		body.mass = 2;
-		FireOnce();
-		Assert.True(body.velocity.z > 700);
-
 		Load("Scene1");
 		Health health = Player.GetComponent<Health>();
 		for (int i = 0; i < 600 && health.CurrentHealth == 100; i++) Engine.Frame();
@@ -191,6 +166,35 @@ public class CombatTests : GameTest {
 		Assert.Equal(System.Math.Max(1, System.Math.Round(hits)), hits, 3);
 		Engine.Frame();
 		Assert.True(Vector3.Angle(GameObject.FindGameObjectWithTag("MainCamera").transform.forward, Player.transform.forward) > 1);
+
+		// the row of surfaces on the player's right, one for each kind of decal and effect
+		string[] surfaces = { "Concrete", "Wood", "Metal", "Ground", "Rock", "Barrel", "Crate" };
+		string[] textures = { "concrete", "wood", "metal", "ground", "default", "wood", "wood" };
+		int[] effects = { 1, 2, 3, 4, 0, 2, 2 };
+		for (int i = 0; i < surfaces.Length; i++) {
+			GameObject surface = GameObject.Find(surfaces[i]);
+			Vector3 at = surface.transform.position;
+			Aim(at);
+			Engine.Wait(1);
+			FireOnce();
+			Marked(surface, at, textures[i], effects[i]);
+		}
+		Assert.Equal(3.2f * 915, GameObject.Find("Barrel").rigidbody.velocity.magnitude, 0);
+		GameObject crate = GameObject.Find("Crate");
+		Assert.Equal(100 - 3.2f * 915 / 100, crate.GetComponent<Health>().CurrentHealth, 2);
+		ShootDown(crate);
+		Assert.Equal(0, Status.targetsKilled);
+	}
+
+	// The host's decal has the surface's texture, and only that surface's effect plays, at the hit
+	// point on the collider around 'at'.
+	static void Marked (GameObject host, Vector3 at, string texture, int effect) {
+		GameObject decal = Live("Decal(Clone)").Single(d => d.transform.parent == host.transform);
+		Assert.Equal("decal_" + texture, decal.GetComponent<Renderer>().material.mainTexture.name);
+		BulletDecal script = decal.GetComponent<BulletDecal>();
+		ParticleSystem[] played = { script.prtDefaultClone, script.prtConcreteClone, script.prtWoodClone, script.prtMetalClone, script.prtGroundClone, script.prtBodyClone };
+		Assert.Equal(new[] { effect }, Enumerable.Range(0, 6).Where(e => played[e].isPlaying));
+		Assert.Equal(host.GetComponent<Collider>().radius, Vector3.Distance(played[effect].transform.position, at), 1);
 	}
 
 	[Fact]

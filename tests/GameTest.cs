@@ -29,6 +29,7 @@ public abstract class GameTest : IDisposable {
 		MainMenuHandler.isSound = true;
 		buttonFunctions.helpShow = false;
 		LevelSelection.showLevelScene = false;
+		GameManager.resetData();
 	}
 
 	public void Dispose () {

@@ -73,7 +73,6 @@ public class WaveTests : GameTest {
 
 	[Fact]
 	public void WavesRespawnUntilTheTargetAndClearTheLevel () {
-		FPSInputController.LevelClearedDialog = false;
 		Load("Scene1");
 		GameObject[] spawned = Live();
 		Assert.Equal(4, spawned.Length);
@@ -96,9 +95,28 @@ public class WaveTests : GameTest {
 		Assert.Empty(Live());
 		Assert.Equal(6, Status.targetsKilled);
 		Engine.Wait(2.9f);
-		Assert.False(FPSInputController.LevelClearedDialog);
+		Assert.False(Shows("Level Cleared"));
 		Engine.Wait(0.2f);
 		Assert.True(FPSInputController.LevelClearedDialog);
+		Assert.True(Shows("Level Cleared"));
+	}
+
+	[Fact]
+	public void SixthEnemyComesOnlyAfterThePlayerFires () {
+		Load("Scene10");
+		Vector3 sixth = GameObject.Find("EnemyInstPnt6").transform.position;
+		Engine.Wait(1);
+		GameObject[] spawned = Live();
+		Assert.Equal(5, spawned.Length);
+		Assert.DoesNotContain(spawned, e => e.transform.position == sixth);
+		ShootDown(spawned[0]);
+		Engine.Frame();
+		Assert.Single(Live(), e => e.transform.position == sixth);
+		// five at the start, the sixth and one respawn make the target of seven: no more come
+		Assert.Equal(6, Live().Length);
+		ShootDown(spawned[1]);
+		Engine.Frame();
+		Assert.Equal(5, Live().Length);
 	}
 
 	static GameObject[] Live () { return Enemies.Where(e => e.name == "Enemy(Clone)").ToArray(); }
