@@ -151,7 +151,6 @@ public class CombatTests : GameTest {
 		FireOnce();
 		Assert.Equal(100 - 3.2f * 915 / 100, dino.GetComponent<Health>().CurrentHealth, 2);
 		Marked(dino, dino.transform.position, "body", 5);
-		Status.targetsKilled = 0;
 		ShootDown(dino);
 		Assert.Equal(1, GUIGameScene.killCount);
 		ShootDown(bigDino);
