@@ -64,7 +64,7 @@ public static class Scenes {
 			GameObject root = Obj("Level" + level, null, 0, 0, 0);
 			for (int m = 1; m <= dinos[level - 1]; m++) {
 				Obj("Location", Obj("Dino" + m, root, 0, 0, 0), m * 6 - 24, 0, 25);
-				if (level <= 4) Route("Level" + level + "Dino" + m, m * 6 - 24);
+				if (level <= 5) Route("Level" + level + "Dino" + m, m * 6 - 24);
 			}
 			for (int b = 1; b <= bigDinos[level - 1]; b++) {
 				Obj("Location", Obj("BigDino" + b, root, 0, 0, 0), b * 12 - 18, 0, 35);

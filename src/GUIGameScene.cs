@@ -334,8 +334,8 @@ public class GUIGameScene : MonoBehaviour {
 				}
 				}
 
-		// Exact match: if killCount passes the target in one frame this check never fires.
-		if (totalDinosToKill == killCount && MainMenuHandler.levelSelected != 6 && MainMenuHandler.levelSelected != 7 && MainMenuHandler.levelSelected != 8) {
+		// Also past the target, which killCount can pass in one frame when two dinos die at once.
+		if (totalDinosToKill <= killCount && MainMenuHandler.levelSelected != 6 && MainMenuHandler.levelSelected != 7 && MainMenuHandler.levelSelected != 8) {
 						menu = MenuOptions.levelComplete;				
 				}
 		// Checked after the win checks, so a loss in the same frame overrides a win.
@@ -515,11 +515,15 @@ public class GUIGameScene : MonoBehaviour {
 	void RestartBtn()
 	{
 		// LevelComplete has already raised levelSelected, so restart steps it back to replay the
-		// same level.
+		// same level; after level 8 it had wrapped to 1, and steps back to 8.
 		if(LevelCompleteMenu.activeSelf)
 		{
 
 			MainMenuHandler.levelSelected--;
+			if(MainMenuHandler.levelSelected<1)
+			{
+				MainMenuHandler.levelSelected=8;
+			}
 		}
 
 		Time.timeScale=1;

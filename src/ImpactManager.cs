@@ -54,7 +54,7 @@ public class ImpactManager : MonoBehaviour {
 			AllTargetsHealth.Add(AllTargets[i].GetComponent<Health>());
 			}
 			else{
-				AllTargets.RemoveAt(i);
+				AllTargets.RemoveAt(i--);
 			}
 		}
 	}

@@ -10,6 +10,7 @@ public class LaserScore : MonoBehaviour
   // PRIVATE
   private float MinSize = 0.45f;
   private float MaxSize = 0.56f;
+  private float MaxDistance = 1000;
 
   private LineRenderer LaserScope;
   private RaycastHit MyHit;
@@ -35,7 +36,13 @@ public class LaserScore : MonoBehaviour
   {
     MyRay = new Ray(MyTransform.position, MyTransform.forward);
 
-    Physics.Raycast(MyRay, out MyHit);
+    // With nothing hit, the beam and the dot go out to MaxDistance, the dot facing back along it.
+    if (!Physics.Raycast(MyRay, out MyHit))
+    {
+      MyHit.distance = MaxDistance;
+      MyHit.point = MyTransform.position + MyTransform.forward * MaxDistance;
+      MyHit.normal = -MyTransform.forward;
+    }
 
     // The beam end is set along local forward at the hit distance.
     LaserScope.SetPosition(1, MyHit.distance * Vector3.forward);

@@ -213,8 +213,10 @@ public class MainMenuScript2 : MonoBehaviour {
 	void OnGUI()
 	{
 
-		// Nothing is drawn here once a level is showing.
+		// Once the level grid is showing, only the loading screen is drawn here, beneath it.
 		if(LevelSelection.showLevelScene){
+			if(isLoading)
+				ShowLoading();
 			return;
 		}
 		
@@ -288,8 +290,13 @@ public class MainMenuScript2 : MonoBehaviour {
 		
 		
 		// Toggle returns the new state each frame. Pausing AudioListener mutes everything, menu
-		// clicks included, but the choice is not written back to SOUND here.
+		// clicks included; a change is saved to SOUND, which Start reads.
+		bool soundBefore = sound;
 		sound = GUI.Toggle(SoundBtnRect.rect, (bool)sound, string.Empty,SoundBtnStyle);
+		if(sound != soundBefore){
+			PlayerPrefs.SetInt("SOUND", sound ? 1 : 0);
+			PlayerPrefs.Save();
+		}
 		if(sound){
 			SoundBtnStyle.normal.background = SoundOn;
 			AudioListener.pause = false;
@@ -307,9 +314,8 @@ public class MainMenuScript2 : MonoBehaviour {
 		if(GUI.Button(new Rect (0.01f * w1, 0.2f * h1,w1 * 0.285f,0.6f * h1),string.Empty,PlayBtnStyle))
 		{
 			audio.PlayOneShot(clickSound);
-			// The loading flag and LevelSelection.showLevelScene are set together. After this, OnGUI
-			// returns at its top, so the loading screen is only drawn for the rest of this OnGUI
-			// pass.
+			// The loading flag and LevelSelection.showLevelScene are set together. From the next pass
+			// OnGUI draws only the loading screen, at its top, and the level grid comes over it.
 			isLoading = true;
 			LevelSelection.showLevelScene=true;
 			GameManager.resetData();

@@ -98,10 +98,11 @@ public class PlayerController : MonoBehaviour {
 				CurrentWeaponIndex = 0;
 			}
 			// Once wrap mode stops the dropout at its end, and its length is the delay before the
-			// swap.
+			// swap; a scroll during a change cancels the pending swap and starts it anew.
 			WeaponAnimation[MainWeaponSCRIPT.DropoutAnimName].wrapMode = WrapMode.Once;
 			WeaponAnimation.Play(MainWeaponSCRIPT.DropoutAnimName, PlayMode.StopAll);
 			WeaponChanging = true;
+			StopAllCoroutines();
 			StartCoroutine(WeaponChange(WeaponAnimation[MainWeaponSCRIPT.DropoutAnimName].length));
 		}
 		if(Input.GetAxis("Mouse ScrollWheel")<0){
@@ -112,6 +113,7 @@ public class PlayerController : MonoBehaviour {
 			WeaponAnimation[MainWeaponSCRIPT.DropoutAnimName].wrapMode = WrapMode.Once;
 			WeaponAnimation.Play(MainWeaponSCRIPT.DropoutAnimName, PlayMode.StopAll);
 			WeaponChanging = true;
+			StopAllCoroutines();
 			StartCoroutine(WeaponChange(WeaponAnimation[MainWeaponSCRIPT.DropoutAnimName].length));
 		}
 		

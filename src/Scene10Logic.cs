@@ -56,16 +56,15 @@ public class Scene10Logic : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// doAction makes the level-cleared dialog get scheduled only once, 3 s after the kill
-		// count hits the target.
-		if(Status.targetsKilled == SceneManager.targetToBeKilled && doAction)
+		// count reaches the target.
+		if(Status.targetsKilled >= SceneManager.targetToBeKilled && doAction)
 		{
 			Invoke("dialogMethod", 3.0f);
 			doAction = false;
 		}
-		// Respawning stops once NoOfEnemies equals the target. The check is an exact match, so a
-		// frame that pushes it past the target, with several slots refilled at once, never stops
-		// here.
-		if(NoOfEnemies == SceneManager.targetToBeKilled)
+		// Respawning stops once NoOfEnemies reaches the target, also when a frame that refills
+		// several slots at once pushes it past.
+		if(NoOfEnemies >= SceneManager.targetToBeKilled)
 		{
 			return ;
 		}

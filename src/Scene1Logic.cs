@@ -46,14 +46,14 @@ public class Scene1Logic : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Status.targetsKilled == SceneManager.targetToBeKilled && doAction)
+		if(Status.targetsKilled >= SceneManager.targetToBeKilled && doAction)
 		{
 			Invoke("dialogMethod", 3.0f);
 			doAction = false;
 		}
-		// The equality test means extra spawns in one frame can step over the target and
-		// respawning never stops.
-		if(NoOfEnemies == SceneManager.targetToBeKilled)
+		// Extra spawns in one frame can step over the target, so respawning stops at it or past
+		// it.
+		if(NoOfEnemies >= SceneManager.targetToBeKilled)
 		{
 			return ;
 		}

@@ -45,14 +45,14 @@ public class Scene2Logic : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Status.targetsKilled == SceneManager.targetToBeKilled && doAction)
+		if(Status.targetsKilled >= SceneManager.targetToBeKilled && doAction)
 		{
 			Invoke("dialogMethod", 3.0f);
 			doAction = false;
 		}
-		// Respawning stops only at an exact match with the target; several refills in one frame
-		// can skip past it.
-		if(NoOfEnemies == SceneManager.targetToBeKilled)
+		// Respawning stops at the target or past it, since several refills in one frame can skip
+		// past it.
+		if(NoOfEnemies >= SceneManager.targetToBeKilled)
 		{
 			return ;
 		}

@@ -48,8 +48,12 @@ public class Turret : MonoBehaviour
   {
     TurretTower = transform.Find(TurretTowerNameGO);
 
-    MyLeftCannon = TurretTower.Find(LeftCannonNameGO).GetComponent<Weapon>();
-    MyRightCannon = TurretTower.Find(RightCannonNameGO).GetComponent<Weapon>();
+    // Without the tower the cannons are not looked up, and ErrorChecker reports all three.
+    if (TurretTower)
+    {
+      MyLeftCannon = TurretTower.Find(LeftCannonNameGO).GetComponent<Weapon>();
+      MyRightCannon = TurretTower.Find(RightCannonNameGO).GetComponent<Weapon>();
+    }
 
     ErrorChecker();
 
@@ -101,8 +105,8 @@ public class Turret : MonoBehaviour
         // start ray casting
         if (Physics.Raycast(MyRay, out MyHit))
         {
-          // check if its right target
-          if (MyHit.collider.tag == "Enemy" || MyHit.collider.tag == "Player")
+          // check if its right target: an enemy, never the player in the way
+          if (MyHit.collider.tag == "Enemy")
           {
             RoatateToTarget();
 

@@ -654,14 +654,16 @@ public class Weapon : MonoBehaviour
   // case for single shot mode
   private void RateOfFireSingleShot()
   {
-    SingleShotRedyTime += Time.deltaTime;
-
-    // Controls how quickly a released trigger can fire again in single-shot mode.
+    // Controls how quickly a released trigger can fire again in single-shot mode. The time is
+    // checked before this frame's is added, so a held trigger, which resets it each frame, never
+    // re-arms, however long a frame lasts.
     if (SingleShotRedyTime > 0.03f)
     {
       SingleShotRedy = true;
       SingleShotRedyTime = 0;
     }
+
+    SingleShotRedyTime += Time.deltaTime;
   }
 
 }

@@ -72,16 +72,26 @@ public class playerAI : MonoBehaviour
 			}
 		}else if(MainMenuHandler.levelSelected==5){
 			if(transform.position==GameObject.Find("/Level5/Dino1/Location").transform.position){
-				// Level 5 reuses the Level 2 tags, so Level5 Dino1 to Dino3 follow the Level 2
-				// routes, and Level 5's other four dinosaurs match no branch.
-				patrolWayPoints=GameObject.FindGameObjectsWithTag("wayPointsLevel2Dino1");
-				patrolRunningWayPoints=GameObject.FindGameObjectsWithTag("runningWPLevel2Dino1");
+				patrolWayPoints=GameObject.FindGameObjectsWithTag("wayPointsLevel5Dino1");
+				patrolRunningWayPoints=GameObject.FindGameObjectsWithTag("runningWPLevel5Dino1");
 			}else if(transform.position==GameObject.Find("/Level5/Dino2/Location").transform.position){
-				patrolWayPoints=GameObject.FindGameObjectsWithTag("wayPointsLevel2Dino2");
-				patrolRunningWayPoints=GameObject.FindGameObjectsWithTag("runningWPLevel2Dino2");
+				patrolWayPoints=GameObject.FindGameObjectsWithTag("wayPointsLevel5Dino2");
+				patrolRunningWayPoints=GameObject.FindGameObjectsWithTag("runningWPLevel5Dino2");
 			}else if(transform.position==GameObject.Find("/Level5/Dino3/Location").transform.position){
-				patrolWayPoints=GameObject.FindGameObjectsWithTag("wayPointsLevel2Dino3");
-				patrolRunningWayPoints=GameObject.FindGameObjectsWithTag("runningWPLevel2Dino3");
+				patrolWayPoints=GameObject.FindGameObjectsWithTag("wayPointsLevel5Dino3");
+				patrolRunningWayPoints=GameObject.FindGameObjectsWithTag("runningWPLevel5Dino3");
+			}else if(transform.position==GameObject.Find("/Level5/Dino4/Location").transform.position){
+				patrolWayPoints=GameObject.FindGameObjectsWithTag("wayPointsLevel5Dino4");
+				patrolRunningWayPoints=GameObject.FindGameObjectsWithTag("runningWPLevel5Dino4");
+			}else if(transform.position==GameObject.Find("/Level5/Dino5/Location").transform.position){
+				patrolWayPoints=GameObject.FindGameObjectsWithTag("wayPointsLevel5Dino5");
+				patrolRunningWayPoints=GameObject.FindGameObjectsWithTag("runningWPLevel5Dino5");
+			}else if(transform.position==GameObject.Find("/Level5/Dino6/Location").transform.position){
+				patrolWayPoints=GameObject.FindGameObjectsWithTag("wayPointsLevel5Dino6");
+				patrolRunningWayPoints=GameObject.FindGameObjectsWithTag("runningWPLevel5Dino6");
+			}else if(transform.position==GameObject.Find("/Level5/Dino7/Location").transform.position){
+				patrolWayPoints=GameObject.FindGameObjectsWithTag("wayPointsLevel5Dino7");
+				patrolRunningWayPoints=GameObject.FindGameObjectsWithTag("runningWPLevel5Dino7");
 			}
 		}
 	}

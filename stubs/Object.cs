@@ -134,6 +134,7 @@ namespace UnityEngine {
 		internal bool awoken, started;
 		public void Invoke (string methodName, float time) { Engine.Invoke(this, methodName, time); }
 		public Coroutine StartCoroutine (IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+		public void StopAllCoroutines () { Engine.StopCoroutines(this); }
 		public static void print (object message) { Debug.Log(message); }
 	}
 

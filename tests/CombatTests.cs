@@ -123,6 +123,14 @@ public class CombatTests : GameTest {
 		Engine.SetButton("Fire1", true);
 		Engine.Wait(0.2f);
 		Assert.Equal(28, rifle.CurrentAmmoInClip);
+
+		// at 24 frames a second, a frame longer than the 0.03 s that re-arms the trigger
+		Engine.SetButton("Fire1", false);
+		Time.timeScale = 2.5f;
+		Engine.Wait(0.05f);
+		Engine.SetButton("Fire1", true);
+		Engine.Wait(0.5f);
+		Assert.Equal(27, rifle.CurrentAmmoInClip);
 	}
 
 	[Fact]
@@ -214,8 +222,10 @@ public class CombatTests : GameTest {
 		PlayLevel(6);
 		LaserScore laser = Find<LaserScore>(Rifle + "/LaserSight");
 		Hold("Mouse X", 15);
+		// nothing hit: the beam and the dot go 1000 ahead
 		Assert.Null(laser.PointCollider);
-		Assert.Equal(Vector3.zero, laser.GetComponent<LineRenderer>().GetPosition(1));
+		Assert.Equal(new Vector3(0, 0, 1000), laser.GetComponent<LineRenderer>().GetPosition(1));
+		Assert.True(Vector3.Distance(laser.transform.position + laser.transform.forward * 1000, GameObject.Find("LaserDot").transform.position) < 2);
 		GameObject dino = Enemies[2];
 		Aim(dino.transform.position);
 		Engine.Frame();

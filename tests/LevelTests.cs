@@ -38,6 +38,13 @@ public class LevelTests : GameTest {
 		Engine.Wait(7);
 		Assert.InRange(dino.position.z, 37, 45);
 		Assert.True(Vector3.Angle(dino.forward, -Vector3.forward) < 5);
+
+		// each of level 5's seven dinosaurs walks its own route
+		PlayLevel(5);
+		GameObject[] dinos = Enemies;
+		Assert.Equal(7, dinos.Length);
+		Engine.Wait(2);
+		for (int m = 0; m < 7; m++) Assert.True(dinos[m].transform.position.z > Location("/Level5/Dino" + (m + 1)).z + 1);
 	}
 
 	[Fact]
@@ -95,9 +102,10 @@ public class LevelTests : GameTest {
 		Assert.Equal(0, Application.loadedLevel);
 	}
 
-	// The win and loss rules of the overlay's HUD, with the counters that the kills and escapes raise.
+	// The win and loss rules of the overlay's HUD, with the counters that the kills and escapes raise;
+	// two kills in one frame can step past the target.
 	[Theory]
-	[InlineData(3, 4, 0, 0, GUIGameScene.MenuOptions.hud)]
+	[InlineData(3, 4, 0, 0, GUIGameScene.MenuOptions.levelComplete)]
 	[InlineData(3, 3, 0, 0, GUIGameScene.MenuOptions.levelComplete)]
 	[InlineData(6, 2, 1, 0, GUIGameScene.MenuOptions.levelComplete)]
 	[InlineData(6, 2, 2, 0, GUIGameScene.MenuOptions.hud)]
@@ -129,8 +137,11 @@ public class LevelTests : GameTest {
 		PlayLevel(8);
 		GUIGameScene.killCount = 6;
 		GUIGameScene.BigDinoKillCount = 2;
-		Engine.Wait(0.05f);
+		Engine.Wait(2.1f);
 		Assert.Equal(8, PlayerPrefs.GetInt("LEVEL", 0));
 		Assert.Equal(1, MainMenuHandler.levelSelected);
+		Tap("/LevelCompleteMenu/Restart");
+		Assert.Equal(8, MainMenuHandler.levelSelected);
+		Assert.True(Shows("Kill Eight Dinos"));
 	}
 }

@@ -76,6 +76,7 @@ public class MenuTests : GameTest {
 		GUIGameScene.killCount = 3;
 		Click("btnPlay");
 		Assert.Equal(0, GUIGameScene.killCount);
+		Assert.True(Shows("Loading..."));
 		Click("Level3");
 		Assert.Equal(3, Application.loadedLevel);
 		Assert.Equal(3, MainMenuHandler.levelSelected);

@@ -119,5 +119,32 @@ public class WaveTests : GameTest {
 		Assert.Equal(5, Live().Length);
 	}
 
+	// Two kills in one frame step past the target of spawns, then past the target of kills: the
+	// respawns stop all the same, and the level is cleared.
+	[Theory]
+	[InlineData("Scene1")]
+	[InlineData("Scene10")]
+	public void TwoKillsInOneFrameStepPastTheTargets (string scene) {
+		Load(scene);
+		Kill(Live()[0]);
+		Kill(Live()[0], Live()[1]);
+		int left = Live().Length;
+		while (left > 2) {
+			Kill(Live()[0]);
+			Assert.Equal(--left, Live().Length);
+		}
+		Kill(Live());
+		Assert.Equal(SceneManager.targetToBeKilled + 1, Status.targetsKilled);
+		Engine.Wait(3.1f);
+		Assert.True(Shows("Level Cleared"));
+	}
+
+	// Each enemy takes a deadly hit in the same frame.
+	static void Kill (params GameObject[] enemies) {
+		foreach (GameObject enemy in enemies) enemy.GetComponent<Health>().DamageHealth(100, 100);
+		Engine.Frame();
+		Engine.Frame();
+	}
+
 	static GameObject[] Live () { return Enemies.Where(e => e.name == "Enemy(Clone)").ToArray(); }
 }
