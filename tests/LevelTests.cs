@@ -122,26 +122,20 @@ public class LevelTests : GameTest {
 		Assert.Equal(result, GUIGameScene.menu);
 	}
 
-	[Fact]
-	public void CompletingAnOldLevelKeepsProgressAndRestartReplaysIt () {
-		PlayerPrefs.SetInt("LEVEL", 5);
-		PlayLevel(2);
-		GUIGameScene.killCount = 2;
+	// An old level keeps the saved progress; level 8 raises it and wraps the next level to 1.
+	[Theory]
+	[InlineData(5, 2, 2, 0, 5, 3, "Kill Two Dinos To Clear Level")]
+	[InlineData(5, 8, 6, 2, 8, 1, "Kill Eight Dinos")]
+	public void CompletingALevelSavesProgressAndRestartReplaysIt (int saved, int level, int kills, int bigKills, int savedAfter, int next, string mission) {
+		PlayerPrefs.SetInt("LEVEL", saved);
+		PlayLevel(level);
+		GUIGameScene.killCount = kills;
+		GUIGameScene.BigDinoKillCount = bigKills;
 		Engine.Wait(2.1f);
-		Assert.Equal(5, PlayerPrefs.GetInt("LEVEL", 0));
-		Assert.Equal(3, MainMenuHandler.levelSelected);
+		Assert.Equal(savedAfter, PlayerPrefs.GetInt("LEVEL", 0));
+		Assert.Equal(next, MainMenuHandler.levelSelected);
 		Tap("/LevelCompleteMenu/Restart");
-		Assert.Equal(2, MainMenuHandler.levelSelected);
-		Assert.True(Shows("Kill Two Dinos To Clear Level"));
-
-		PlayLevel(8);
-		GUIGameScene.killCount = 6;
-		GUIGameScene.BigDinoKillCount = 2;
-		Engine.Wait(2.1f);
-		Assert.Equal(8, PlayerPrefs.GetInt("LEVEL", 0));
-		Assert.Equal(1, MainMenuHandler.levelSelected);
-		Tap("/LevelCompleteMenu/Restart");
-		Assert.Equal(8, MainMenuHandler.levelSelected);
-		Assert.True(Shows("Kill Eight Dinos"));
+		Assert.Equal(level, MainMenuHandler.levelSelected);
+		Assert.True(Shows(mission));
 	}
 }
