@@ -14,7 +14,7 @@ public class Weapon : MonoBehaviour
 
   public GameObject MyBulletGO;
   private Transform Muzzle;
-  private Vector3 MuzzleDufaultLocalEnge;
+  private Vector3 MuzzleDefaultLocalAngles;
 
   public GameObject MyShellGO;
   private Transform ShellRecluse;
@@ -28,7 +28,7 @@ public class Weapon : MonoBehaviour
   private ImpactManager MyImpactManager;
   private int IndexItemInPool;
 
-  private int ShotgunIndexShellIndex;
+  private int ShotgunShellIndex;
 
   private GameObject LEVELCacheGO;
 
@@ -140,10 +140,10 @@ public class Weapon : MonoBehaviour
 
     // Saved so FinalStageShooting can undo each shot's random muzzle rotation and keep it from
     // piling up.
-    MuzzleDufaultLocalEnge = Muzzle.localEulerAngles;
+    MuzzleDefaultLocalAngles = Muzzle.localEulerAngles;
 
     // A crossbow gets no flash clone, so MuzzleFlashClone stays null and every Play on it must
-    // check the mode first (as line 440 does).
+    // check the mode first (as FirstStageShooting does).
     if (CurrentWeaponMode != WeaponModes.Crossbow)
     {
       MuzzleFlashClone = Instantiate(MuzzleFlashFX, Muzzle.position, Muzzle.rotation) as ParticleSystem;
@@ -412,19 +412,19 @@ public class Weapon : MonoBehaviour
 
       if (!NPC_Weapon)
       {
-        PoolForShellsGO[ShotgunIndexShellIndex].SetActive(true);
-        PoolForShellsGO[ShotgunIndexShellIndex].transform.position = ShellRecluse.position;
-        PoolForShellsGO[ShotgunIndexShellIndex].transform.rotation = Muzzle.rotation;
-        PoolForShellsGO[ShotgunIndexShellIndex].rigidbody.velocity =
+        PoolForShellsGO[ShotgunShellIndex].SetActive(true);
+        PoolForShellsGO[ShotgunShellIndex].transform.position = ShellRecluse.position;
+        PoolForShellsGO[ShotgunShellIndex].transform.rotation = Muzzle.rotation;
+        PoolForShellsGO[ShotgunShellIndex].rigidbody.velocity =
           ShellRecluse.TransformDirection(Vector3.forward * 8);
-        PoolForShellsGO[ShotgunIndexShellIndex].transform.Rotate(
+        PoolForShellsGO[ShotgunShellIndex].transform.Rotate(
           Random.Range(-Dispersion_Y * 55, Dispersion_Y * 55) * Time.deltaTime,
           Random.Range(-Dispersion_X * 55, Dispersion_X * 55) * Time.deltaTime, 0);
 
-        ShotgunIndexShellIndex++;
-        if (ShotgunIndexShellIndex > PoolForShellsGO.Count - 1)
+        ShotgunShellIndex++;
+        if (ShotgunShellIndex > PoolForShellsGO.Count - 1)
         {
-          ShotgunIndexShellIndex = 0;
+          ShotgunShellIndex = 0;
         }
       }
 
@@ -573,7 +573,7 @@ public class Weapon : MonoBehaviour
     }
 
     // Restores aim after every pellet so the next one spreads from the true muzzle direction.
-    Muzzle.localEulerAngles = MuzzleDufaultLocalEnge;
+    Muzzle.localEulerAngles = MuzzleDefaultLocalAngles;
   }
 
   // for rifle weapon case (simple animation)
