@@ -108,7 +108,7 @@ public class Turret : MonoBehaviour
           // check if its right target: an enemy, never the player in the way
           if (MyHit.collider.tag == "Enemy")
           {
-            RoatateToTarget();
+            RotateToTarget();
 
             // check firing angle
             if (Vector3.Angle(TargetDirection, TurretTower.forward) < AttackAngle)
@@ -176,7 +176,7 @@ public class Turret : MonoBehaviour
     }
   }
 
-  private void RoatateToTarget()
+  private void RotateToTarget()
   {
     TurretTower.rotation = Quaternion.Lerp(
       TurretTower.rotation,
