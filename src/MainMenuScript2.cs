@@ -292,7 +292,7 @@ public class MainMenuScript2 : MonoBehaviour {
 		// Toggle returns the new state each frame. Pausing AudioListener mutes everything, menu
 		// clicks included; a change is saved to SOUND, which Start reads.
 		bool soundBefore = sound;
-		sound = GUI.Toggle(SoundBtnRect.rect, (bool)sound, string.Empty,SoundBtnStyle);
+		sound = GUI.Toggle(SoundBtnRect.rect, sound, string.Empty,SoundBtnStyle);
 		if(sound != soundBefore){
 			PlayerPrefs.SetInt("SOUND", sound ? 1 : 0);
 			PlayerPrefs.Save();
