@@ -31,7 +31,7 @@ public class SimpleGUI : MonoBehaviour {
 		CAmmo= transform.FindChild("CAmmo").GetComponent<GUIText>();
 		CHealth= transform.FindChild("CHealth").GetComponent<GUIText>();
 		
-		// The crosshair side is 2.2% of screen width, so a 1920 px wide screen gives about 84 px.
+		// The crosshair side is 4.4% of screen width, so a 1920 px wide screen gives about 84 px.
 		CASize = (CrossAimSize/50)*Screen.width;
 		SizePixelX = Screen.width/100f;
 		SizePixelY = Screen.height/100f;
